@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PerfectEffectPool : ObjectPool{
+
+	public PerfectEffectPool(PerfectEffect template, int capacity) : base(template.gameObject, capacity) { }
+
+	public PerfectEffect GetOne() {
+		// Returns the PerfectEffect component of a pooled, inactive clone.
+		PerfectEffect obj = ((GameObject) base.GetOne()).GetComponent<PerfectEffect>(); 
+		return obj;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PerfectStarPool : ObjectPool{
+
+	public PerfectStarPool(PerfectStar template, int capacity) : base(template.gameObject, capacity) { }
+
+	public PerfectStar GetOne() {
+		// The clone is returned inactive; PerfectStar.Play activates it.
+		PerfectStar obj = ((GameObject) base.GetOne()).GetComponent<PerfectStar>(); 
+		return obj;
+	}
+}

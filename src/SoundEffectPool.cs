@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SoundEffectPool  : ObjectPool {
+
+	public SoundEffectPool(SoundEffect template, int capacity) : base(template.gameObject, capacity) { }
+
+	public SoundEffect GetOne() {
+		// Returns the SoundEffect component of a pooled, still inactive clone.
+		SoundEffect obj = ((GameObject) base.GetOne()).GetComponent<SoundEffect>(); 
+		return obj;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class TextEffectPool : ObjectPool {
+
+	public TextEffectPool(TextEffect template, int capacity) : base(template.gameObject, capacity) { }
+
+	public TextEffect GetOne() {
+		// Returns the TextEffect component of a pooled, still inactive clone.
+		TextEffect textEffect = ((GameObject) base.GetOne()).GetComponent<TextEffect>(); 
+		return textEffect;
+	}
+}
