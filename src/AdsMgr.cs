@@ -74,9 +74,8 @@ public class AdsMgr : MonoBehaviour
     {
         if (closeCb != null)
         {
-            // The game is paused before the callback runs; the callback is responsible for
-            // restoring timeScale.
-            Time.timeScale = 0;
+            // Once the ad has closed, time runs again before the callback runs.
+            Time.timeScale = 1;
             closeCb();
         }
     }

@@ -56,9 +56,7 @@ public class Constance
         // The epoch is taken as local midnight of 1970-01-01, so the result counts seconds from
         // that local moment and not from UTC.
         System.DateTime startTime = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        // TotalSeconds already includes the milliseconds, so this adds the sub-second part a
-        // second time. For example, at .500 the value is 0.5 s higher.
-        double reTime = (time - startTime).TotalSeconds + ((double)time.Millisecond / 1000);
+        double reTime = (time - startTime).TotalSeconds;
         return reTime;
     }
 

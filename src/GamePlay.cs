@@ -52,8 +52,6 @@ public class GamePlay : MonoBehaviour {
 
 	private int money;
 
-	private int initMoney;
-
 	private float playTime;
 
 	private int themeIndex;
@@ -144,9 +142,6 @@ public class GamePlay : MonoBehaviour {
 
 	// 游戏开始函数
 	public void GameStart () {
-		// The money baseline is captured here; AddScore writes initMoney plus earned gems, never
-		// adding to the stored total directly.
-		initMoney = UserData.GetMoney();
 		playTime = 0;
 		isGameRunning = true;
 	}
@@ -345,10 +340,10 @@ public class GamePlay : MonoBehaviour {
 		this.score += score;
 		// 如果当前分数除以10，并不等于之前的分数除以10，则进行金币数值增加
 		if (this.score / 10 != money) {
-			// One gem is earned per 10 points. A score of 27 gives money=2, and the stored total
-			// becomes initMoney+2.
+			// One gem is earned per 10 points and added to the stored total, so gems received
+			// during the round are kept. A score of 27 gives money=2.
+			UserData.AddMoney(this.score / 10 - money);
 			money = this.score / 10;
-			UserData.SetMoney(initMoney + money);
 		    MenuWindow.Instance.ShowMoney(false);
 		}
 		MenuWindow.Instance.ShowScore(this.score);
@@ -396,11 +391,12 @@ public class GamePlay : MonoBehaviour {
 			if (UserData.GetGiftBagCount() < 3) {
 				ShowGiftWindow();
 			} else {
-				// If no ads are shown, nothing here calls Resume, so the game stays paused.
 				if (UserData.HasAds()) {
 					AdsMgr.Instance.ShowFullScreenAds(delegate {
 						Instance.Resume();
 					});
+				} else {
+					Instance.Resume();
 				}
 			}
 		}

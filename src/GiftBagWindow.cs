@@ -65,7 +65,7 @@ public class GiftBagWindow : UIWindow {
 			{
 				using(AndroidJavaObject cur = jc.GetStatic<AndroidJavaObject> ("currentActivity"))
 				{
-					cur.Call ("Gift_OnClick()");
+					cur.Call ("Gift_OnClick");
 				}
 			}
 		}));

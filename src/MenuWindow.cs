@@ -184,6 +184,7 @@ public class MenuWindow : UIWindow
         reviveBtn.transform.localScale = new Vector3(0, 0, 0);
         TweenSXYZ.Add(reviveBtn.gameObject, 0.2f, Vector3.one).Delay(0.1f).EaseOutBack();
 
+        reviveByAdBtn.SetActive(true);
         reviveByAdBtn.transform.localScale = new Vector3(0, 1, 1);
         TweenSXYZ.Add(reviveByAdBtn.gameObject, 0.2f, Vector3.one).Delay(0.2f).EaseOutBack();
 
@@ -208,7 +209,7 @@ public class MenuWindow : UIWindow
         reviveBtn.SetActive(false);
         reviveByAdBtn.SetActive(false);
         reviveByMoneyBtn.SetActive(false);
-        skinBtn.SetActive(false);
+        skipBtn.SetActive(false);
 
         isShowResult = false;
     }
