@@ -59,9 +59,8 @@ public static class Scene
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
         go.SetActive(!Hidden.Any(name.Contains));
-        if (type == null || !typeof(Component).IsAssignableFrom(type) || type == typeof(Transform)) return go;
-
-        List<Type> types = new List<Type> { type };
+        List<Type> types = new List<Type>();
+        if (typeof(Component).IsAssignableFrom(type) && type != typeof(Transform)) types.Add(type);
         Type[] extra;
         for (Type t = type; t != null; t = t.BaseType)
             if (Extras.TryGetValue(t.Name, out extra)) types.AddRange(extra);
@@ -106,7 +105,7 @@ public static class Scene
             asset.name = parent.name + "." + name;
             return asset;
         }
-        if (type == typeof(GameObject)) return Make(name, parent, null, owners);
+        if (type == typeof(GameObject)) return Make(name, parent, type, owners);
         if (typeof(Component).IsAssignableFrom(type)) return Make(name, parent, type, owners).GetComponent(type);
         return null;
     }
