@@ -22,7 +22,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
 
         public static T Instantiate<T>(T original) where T : Object
         {
@@ -95,11 +94,6 @@ namespace UnityEngine
         {
             return components.OfType<T>().Concat(transform.children.Where(t => t.gameObject.activeSelf)
                 .SelectMany(t => t.gameObject.GetComponentsInChildren<T>())).ToArray();
-        }
-
-        public void SendMessage(string methodName, object value = null)
-        {
-            foreach (Component c in components.ToArray()) Host.Send(c, methodName, value);
         }
     }
 
