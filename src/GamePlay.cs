@@ -80,6 +80,11 @@ public class GamePlay : MonoBehaviour {
 		return textEffectPool;
 	}
 
+	// 获取第 index 层的方块，尚未出现时返回 null
+	public CubeObj GetCubeObj(int index) {
+		return index < cubeObjs.Count ? cubeObjs[index] : null;
+	}
+
 	// 设置天空的材质
 	public void SetSkybox(Material skybox) {
 		this.skybox.material = skybox;

@@ -27,7 +27,7 @@ public class Role : MonoBehaviour
             return;
         }
 
-        CubeObj cube = GetNextCube();
+        CubeObj cube = GamePlay.Instance.GetCubeObj(level);
         float top = level + 1;
 
         if (isJumping)
@@ -54,19 +54,6 @@ public class Role : MonoBehaviour
             isAlive = false;
             GamePlay.Instance.GameEnd();
         }
-    }
-
-    // 与角色同层、仍在转动的方块
-    CubeObj GetNextCube()
-    {
-        foreach (CubeObj cube in FindObjectsOfType<CubeObj>())
-        {
-            if (cube.IsMoving() && (int)cube.transform.localPosition.y == level)
-            {
-                return cube;
-            }
-        }
-        return null;
     }
 
     void Land(CubeObj cube)
