@@ -83,9 +83,7 @@ public class ControllerTable : MonoBehaviour
             ControllerTable rootTable = FindRootTable();
             if (rootTable != null)
             {
-                if (rootTable._KeyValueMap == null)
-                    rootTable._KeyValueMap = new Dictionary<string, GameObject>();
-                this._KeyValueMap = rootTable._KeyValueMap;
+                this._KeyValueMap = rootTable.KeyValueMap;
                 bHaveRoot = true;
             }
         }

@@ -5,8 +5,10 @@ using Xunit;
 
 public class HelperTests
 {
-    [Fact]
-    public void ControllerTableMergesNamedChildTablesIntoTheRootAndFallsBackToAChildByName()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ControllerTableMergesNamedChildTablesIntoTheRootAndFallsBackToAChildByName(bool childCooksFirst)
     {
         Host.Reset();
         GameObject holder = new GameObject("holder");
@@ -21,6 +23,7 @@ public class HelperTests
         childTable.Name = "Child";
         childTable.KeyList = new List<string> { "b", "none" };
         childTable.ValueList = new List<GameObject> { b, null };
+        if (childCooksFirst) Assert.Same(b, childTable.GetValue("Child:b"));
         holder.SetActive(true);
 
         Assert.Same(a, ControllerTable.GetObject(root, "a"));
