@@ -122,7 +122,7 @@ public class GamePlay : MonoBehaviour {
 	            themeIndex++;
                 // Cycles through theme indices 0 to 8; this assumes allThemeData holds at least
                 // nine entries.
-                themeIndex %= 9;
+                themeIndex %= UserData.ThemeCount;
                 SelectTheme(themeIndex);
 	        }
         }

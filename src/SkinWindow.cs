@@ -151,12 +151,12 @@ public class SkinWindow : UIWindow
 
     public void UpdateCharSkinProgress()
     {
-        progressText.text = string.Empty + UserData.GetOwnCharNum() + "/" + 19;
+        progressText.text = string.Empty + UserData.GetOwnCharNum() + "/" + UserData.CharCount;
     }
 
 	public void UpdateThemeSkinProgress()
 	{
-        progressText.text = string.Empty + UserData.GetOwnThemeNum() + "/" + 9;
+        progressText.text = string.Empty + UserData.GetOwnThemeNum() + "/" + UserData.ThemeCount;
 	}
 
     public void SetThemeColor(Color color)
