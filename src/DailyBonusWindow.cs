@@ -38,7 +38,7 @@ public class DailyBonusWindow : UIWindow {
 			Instance.isClosing = true;
 			// Fades out over 0.3 s before closing; isClosing stops a second Close from starting
 			// another fade while this one runs.
-			TweenA ta = TweenA.Add(Instance.gameObject, 0.3f, 0f).Then( () => {
+			TweenA.Add(Instance.gameObject, 0.3f, 0f).Then( () => {
 				Instance.isClosing = false;
 				uiRoot.root.closeWindow<DailyBonusWindow>(Instance);
 				// afterCb runs after the window is closed, and Instance is cleared only after it

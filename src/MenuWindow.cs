@@ -220,7 +220,7 @@ public class MenuWindow : UIWindow
         if (Instance != null && !Instance.isClosing)
         {
 			Instance.isClosing = true;
-            TweenA a = TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
+            TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
                 Instance.isClosing = false;
                 uiRoot.root.closeWindow<MenuWindow>(Instance);
                 Instance = null;
@@ -327,9 +327,9 @@ public class MenuWindow : UIWindow
     {
         toast.text = text;
         toastRoot.SetActive(true);
-        TweenA ta = TweenA.Add(toastRoot, 1f, 1.0f);
+        TweenA.Add(toastRoot, 1f, 1.0f);
         yield return new WaitForSeconds(3f);
-        TweenA ta2 = TweenA.Add(toastRoot, 1f, 0f).Then(() => {
+        TweenA.Add(toastRoot, 1f, 0f).Then(() => {
             toastRoot.SetActive(false);
         });
     }

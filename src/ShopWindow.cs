@@ -42,7 +42,7 @@ public class ShopWindow : UIWindow
         if (Instance != null && !Instance.isClosing)
         {
             Instance.isClosing = true;
-            TweenA a = TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
+            TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
                 Instance.isClosing = false;
                 uiRoot.root.closeWindow<ShopWindow>(Instance);
 
@@ -77,7 +77,7 @@ public class ShopWindow : UIWindow
         EnterAnim(null, 0.3f);
 
         Instance.GetComponent<UIPanel>().alpha = 0f;
-        TweenA ta = TweenA.Add(Instance.gameObject, 0.4f, 1f);
+        TweenA.Add(Instance.gameObject, 0.4f, 1f);
     }
 
     public override void OnClose()

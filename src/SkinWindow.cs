@@ -57,7 +57,7 @@ public class SkinWindow : UIWindow
         if (Instance != null && !Instance.isClosing)
         {
             Instance.isClosing = true;
-            TweenA a = TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
+            TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
                 Instance.isClosing = false;
                 uiRoot.root.closeWindow<SkinWindow>(Instance);
 				MenuWindow.Instance.ShowMenu();
@@ -73,7 +73,7 @@ public class SkinWindow : UIWindow
 		if (Instance != null && !Instance.isClosing)
 		{
 			Instance.isClosing = true;
-			TweenA a = TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
+			TweenA.Add(Instance.gameObject, 0.3f, 0f).Then(() => {
 				Instance.isClosing = false;
 				uiRoot.root.closeWindow<SkinWindow>(Instance);
                 ShopWindow.Show(false);
@@ -102,7 +102,7 @@ public class SkinWindow : UIWindow
         EnterAnim(null, 0.3f);
 
         Instance.GetComponent<UIPanel>().alpha = 0f;
-        TweenA ta = TweenA.Add(Instance.gameObject, 0.4f, 1f);
+        TweenA.Add(Instance.gameObject, 0.4f, 1f);
     }
 
     public override void OnClose()
@@ -222,9 +222,9 @@ public class SkinWindow : UIWindow
 	{
         toast.text = text;
 		toastRoot.SetActive(true);
-        TweenA ta = TweenA.Add(toastRoot, 1f, 1.0f);
+        TweenA.Add(toastRoot, 1f, 1.0f);
         yield return new WaitForSeconds(2f);
-		TweenA ta2 = TweenA.Add(toastRoot, 1f, 0f).Then(() => {
+		TweenA.Add(toastRoot, 1f, 0f).Then(() => {
 			toastRoot.SetActive(false);
 		});
     }
