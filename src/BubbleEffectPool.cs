@@ -5,7 +5,6 @@ public class BubbleEffectPool : ObjectPool {
 
 	public BubbleEffect GetOne() {
 		// Returns the BubbleEffect component of a pooled, still inactive clone.
-		BubbleEffect textEffect = ((GameObject) base.GetOne()).GetComponent<BubbleEffect>(); 
-		return textEffect;
+		return ((GameObject) base.GetOne()).GetComponent<BubbleEffect>();
 	}
 }

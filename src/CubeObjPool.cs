@@ -20,7 +20,6 @@ public class CubeObjPool : ObjectPool {
 	public CubeObj GetOne() {
 		// The caller gets the CubeObj component; the object is still inactive and the caller must
 		// activate it.
-		CubeObj cubeObj = ((GameObject) base.GetOne()).GetComponent<CubeObj>(); 
-		return cubeObj;
+		return ((GameObject) base.GetOne()).GetComponent<CubeObj>();
 	}
 }

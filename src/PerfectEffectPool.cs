@@ -6,7 +6,6 @@ public class PerfectEffectPool : ObjectPool{
 
 	public PerfectEffect GetOne() {
 		// Returns the PerfectEffect component of a pooled, inactive clone.
-		PerfectEffect obj = ((GameObject) base.GetOne()).GetComponent<PerfectEffect>(); 
-		return obj;
+		return ((GameObject) base.GetOne()).GetComponent<PerfectEffect>();
 	}
 }

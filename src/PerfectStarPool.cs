@@ -6,7 +6,6 @@ public class PerfectStarPool : ObjectPool{
 
 	public PerfectStar GetOne() {
 		// The clone is returned inactive; PerfectStar.Play activates it.
-		PerfectStar obj = ((GameObject) base.GetOne()).GetComponent<PerfectStar>(); 
-		return obj;
+		return ((GameObject) base.GetOne()).GetComponent<PerfectStar>();
 	}
 }

@@ -6,7 +6,6 @@ public class SoundEffectPool  : ObjectPool {
 
 	public SoundEffect GetOne() {
 		// Returns the SoundEffect component of a pooled, still inactive clone.
-		SoundEffect obj = ((GameObject) base.GetOne()).GetComponent<SoundEffect>(); 
-		return obj;
+		return ((GameObject) base.GetOne()).GetComponent<SoundEffect>();
 	}
 }

@@ -6,7 +6,6 @@ public class TextEffectPool : ObjectPool {
 
 	public TextEffect GetOne() {
 		// Returns the TextEffect component of a pooled, still inactive clone.
-		TextEffect textEffect = ((GameObject) base.GetOne()).GetComponent<TextEffect>(); 
-		return textEffect;
+		return ((GameObject) base.GetOne()).GetComponent<TextEffect>();
 	}
 }
