@@ -21,7 +21,7 @@ public class Constance
         float scale = Screen.width * 1.0f / Screen.height;
         if (scale < 1 && uiRoot.root.manualWidth)
         {
-            return (float)640;
+            return 640;
         }
         return getScreenHeight() * scale;
     }

@@ -36,7 +36,7 @@ public abstract class ObjectPool {
 	/// <returns>The clone.</returns>
 	/// <param name="original">Original.</param>
 	private GameObject Clone (GameObject original) {
-		GameObject obj = Object.Instantiate(template, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = Object.Instantiate(template, Vector3.zero, Quaternion.identity);
 		obj.SetActive(false);
 		obj.layer = original.layer;
 		// Clones share the template's parent and layer, so they render in the same space as the

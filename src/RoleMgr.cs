@@ -36,7 +36,7 @@ public class RoleMgr : MonoBehaviour {
             GameObject.DestroyObject(role.gameObject);
         }
         // Character IDs start at 0 and prefab names at 1, so ID 0 loads Role/Role1.
-        GameObject roleGo = GameObject.Instantiate(Resources.Load("Role/Role" + (id+1)) as GameObject) as GameObject;
+        GameObject roleGo = GameObject.Instantiate(Resources.Load("Role/Role" + (id+1)) as GameObject);
         Role newRole = roleGo.GetComponent<Role>();
 	    this.role = newRole;
 	}
